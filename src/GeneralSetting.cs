@@ -26,6 +26,7 @@ namespace Fenrarel
             InitializeComponent();
             grbmain.Enabled = false;
             groupBox1.Visible = false;
+            insertTable();
         }
         #endregion
 
