@@ -1,13 +1,14 @@
 #!/usr/bin/env bash
 # ./run.sh test     installs what is missing, builds, and runs the tests
 # ./run.sh example  the same, then starts the example window
-# Starts the stand-in database server and, where there is no display, Xvfb; stops them at the end.
+# Starts the stand-in database server (stubs/mariadb.sh, which installs it where missing)
+# and, where there is no display, Xvfb; stops them at the end.
 set -e
 cd "$(dirname "$0")"
 missing=
-command -v mono >/dev/null || missing="$missing mono-complete"
-command -v Xvfb >/dev/null || missing="$missing xvfb"
-command -v mariadbd >/dev/null || missing="$missing mariadb-server"
+for package in mono-complete xvfb; do
+  dpkg -s $package >/dev/null 2>&1 || missing="$missing $package"
+done
 if [ -n "$missing" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
@@ -25,7 +26,7 @@ if [ -z "$DISPLAY" ]; then
   sleep 1
 fi
 case "$1" in
-  test) dotnet test tests/Fenrarel.Tests.csproj ;;
+  test) dotnet build examples/Fenrarel.Example.csproj && dotnet test tests/Fenrarel.Tests.csproj ;;
   example) dotnet build examples/Fenrarel.Example.csproj && mono examples/bin/Debug/net48/Fenrarel.Example.exe ;;
   *) echo "usage: $0 test | example"; exit 2 ;;
 esac

@@ -56,8 +56,7 @@ namespace System.Data.OleDb
             MySqlConnectionStringBuilder target = new MySqlConnectionStringBuilder();
             target.SslMode = MySqlSslMode.None;
             target.Database = Database;
-            string security = Value("Integrated Security");
-            if (IsAccess || security.Equals("SSPI", StringComparison.OrdinalIgnoreCase) || security.Equals("true", StringComparison.OrdinalIgnoreCase))
+            if (IsAccess || Value("Integrated Security").Equals("SSPI", StringComparison.OrdinalIgnoreCase))
                 target.UserID = Environment.UserName;
             else
             {

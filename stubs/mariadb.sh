@@ -9,7 +9,7 @@ me=$(id -un)
 sql() { mariadb --no-defaults --socket="$dir/sock" -u "$me" "$@"; }
 case "$1" in
 start)
-  if ! command -v mariadbd >/dev/null; then
+  if ! dpkg -s mariadb-server >/dev/null 2>&1; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mariadb-server >/dev/null
   fi
   if [ ! -d "$dir/data/mysql" ]; then
