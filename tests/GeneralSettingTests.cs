@@ -14,7 +14,7 @@ namespace Fenrarel.Tests
             Db.Create("fen_open", "CREATE TABLE calls (id INT)");
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, string.Format(Db.Sql, "fen_open"));
+                var panel = Db.Show(string.Format(Db.Sql, "fen_open"));
                 Assert.Empty(ui.Messages);
                 Assert.Equal("Provider=SQLOLEDB.1", Ui.Find<TextBox>(panel, "txtshow").Text);
                 Assert.Equal("fen_open", Ui.Find<TextBox>(panel, "txtdatabase").Text);
@@ -28,7 +28,7 @@ namespace Fenrarel.Tests
         {
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, string.Format(Db.Sql, "fen_open").Replace("Password=fenrarel", "Password=wrong"));
+                var panel = Db.Show(string.Format(Db.Sql, "fen_open").Replace("Password=fenrarel", "Password=wrong"));
                 Assert.Equal(new[] { "SQL SERVER وجود ندارد و یا دسترسی امکان پذیر نیست." }, ui.Messages);
                 Assert.False(Ui.Find<GroupBox>(panel, "grbmain").Enabled);
                 Assert.False(Ui.Find<GroupBox>(panel, "groupBox1").Visible);
@@ -42,7 +42,7 @@ namespace Fenrarel.Tests
             string connection = string.Format(Db.Sql, "fen_link");
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, "");
+                var panel = Db.Show("");
                 Assert.Equal(new[] { "اتصال انجام نشد. تنظیمات دیتابیس انجام دهید" }, ui.Messages);
                 ui.Dialog = Ui.Answer(DialogResult.OK, connection);
                 Ui.Find<Button>(panel, "button1").PerformClick();
@@ -65,7 +65,7 @@ namespace Fenrarel.Tests
             Db.Create("fen_main");
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, string.Format(Db.Sql, "fen_main"));
+                var panel = Db.Show(string.Format(Db.Sql, "fen_main"));
                 var button = Ui.Find<Button>(panel, "btnmain");
                 Assert.True(button.Enabled);
                 button.PerformClick();
@@ -82,7 +82,7 @@ namespace Fenrarel.Tests
             Db.Create("fen_pick", "CREATE TABLE NumberList (id INT); CREATE TABLE detail (id INT, COStatus INT, COHookon INT)");
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, string.Format(Db.Sql, "fen_pick"));
+                var panel = Db.Show(string.Format(Db.Sql, "fen_pick"));
                 var combo = Ui.Find<ComboBox>(panel, "cmbTable");
                 combo.SelectedIndex = combo.FindStringExact("detail");
                 Assert.Equal("detail", Settings.Default.SecTable);
@@ -103,7 +103,7 @@ namespace Fenrarel.Tests
             Db.Create("fen_new", "CREATE TABLE NumberList (id INT)");
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, string.Format(Db.Sql, "fen_new"));
+                var panel = Db.Show(string.Format(Db.Sql, "fen_new"));
                 var combo = Ui.Find<ComboBox>(panel, "cmbTable");
                 ui.Dialog = Ui.Answer(DialogResult.OK, "calls", true);
                 combo.SelectedIndex = combo.Items.Count - 1;
@@ -124,7 +124,7 @@ namespace Fenrarel.Tests
             Db.Create("fen_tick", "CREATE TABLE NumberList (id INT); CREATE TABLE detail (id INT, COStatus INT)");
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, string.Format(Db.Sql, "fen_tick"), "detail");
+                var panel = Db.Show(string.Format(Db.Sql, "fen_tick"), "detail");
                 Ui.Find<CheckBox>(panel, "Recordfile").Checked = true;
                 Ui.Find<CheckBox>(panel, "Hookoff").Checked = true;
                 Ui.Find<CheckBox>(panel, "Time").Checked = true;
@@ -154,7 +154,7 @@ namespace Fenrarel.Tests
                 + " CREATE TABLE detail (id INT PRIMARY KEY, line INT, Number NVARCHAR(255), COStatus NVARCHAR(255), COHookon BIT)");
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, string.Format(Db.Sql, "fen_log"), "detail");
+                var panel = Db.Show(string.Format(Db.Sql, "fen_log"), "detail");
                 Assert.True(panel.checkMainTable());
                 Assert.True(panel.checkSecTable());
                 int id = panel.InsertMainTable(2, "02188776655");
@@ -180,7 +180,7 @@ namespace Fenrarel.Tests
             Db.Create("fen_access");
             using (var ui = new Ui())
             {
-                var panel = Db.Show(ui, string.Format(Db.Access, "fen_access"));
+                var panel = Db.Show(string.Format(Db.Access, "fen_access"));
                 Assert.False(panel.checkMainTable());
                 Ui.Find<Button>(panel, "btnmain").PerformClick();
                 Assert.True(panel.checkMainTable());

@@ -97,7 +97,7 @@ namespace Fenrarel.Tests
 
         // Saves the connection string as the panel does, shows the panel in a window and
         // chooses the detail table in its combo.
-        public static GeneralSetting Show(Ui ui, string connection, string secTable = "")
+        public static GeneralSetting Show(string connection, string secTable = "")
         {
             Settings.Default.Connection = ConnectionInfo.datapassword(connection);
             Settings.Default.mainTable = "";
