@@ -53,10 +53,11 @@ namespace System.Data.OleDb
         {
             if (string.IsNullOrEmpty(ConnectionString))
                 throw new InvalidOperationException("The ConnectionString property has not been initialized.");
+            bool access = IsAccess;
             MySqlConnectionStringBuilder target = new MySqlConnectionStringBuilder();
             target.SslMode = MySqlSslMode.None;
             target.Database = Database;
-            if (IsAccess || Value("Integrated Security").Equals("SSPI", StringComparison.OrdinalIgnoreCase))
+            if (access || Value("Integrated Security").Equals("SSPI", StringComparison.OrdinalIgnoreCase))
                 target.UserID = Environment.UserName;
             else
             {
@@ -64,7 +65,7 @@ namespace System.Data.OleDb
                 target.Password = Value("Password");
             }
             // Data Source is "host", "host\instance" or "host,port"; Access files are on this machine.
-            target.Server = IsAccess ? "127.0.0.1" : Value("Data Source").Split('\\', ',')[0].Trim();
+            target.Server = access ? "127.0.0.1" : Value("Data Source").Split('\\', ',')[0].Trim();
             MySqlConnection con = new MySqlConnection(target.ConnectionString);
             try
             {
@@ -164,9 +165,9 @@ namespace System.Data.OleDb
         public object ExecuteScalar()
         {
             object value = Run(cmd => cmd.ExecuteScalar());
-            if ((value is long || value is ulong) && Convert.ToDecimal(value) <= int.MaxValue && Convert.ToDecimal(value) >= int.MinValue)
-                return Convert.ToInt32(value);
-            return value;
+            if (!(value is long || value is ulong)) return value;
+            decimal number = Convert.ToDecimal(value);
+            return number >= int.MinValue && number <= int.MaxValue ? (object)(int)number : value;
         }
 
         // The rows are read out here, so that the next command can run on the same connection.

@@ -117,7 +117,7 @@ namespace Fenrarel.Tests
                 Assert.Equal(new[] { "calls", "NumberList" }, Db.Run("fen_new", "show tables").Select(r => r[0]).OrderBy(n => n));
             }
         }
-    
+
         [Fact]
         public void TickingAFieldAddsItsColumnAndUntickingDropsIt()
         {
@@ -173,7 +173,7 @@ namespace Fenrarel.Tests
                 Assert.False(panel.checkSecTable());
             }
         }
-    
+
         [Fact]
         public void AnAccessConnectionMakesTheTablesAndLogsACall()
         {
