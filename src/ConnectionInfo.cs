@@ -76,8 +76,9 @@ namespace Fenrarel
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -90,8 +91,9 @@ namespace Fenrarel
             {
                 int start = inputString.IndexOf("=", a) + 1;
                 int last = inputString.IndexOf(";", a);
+                if (last == -1) last = inputString.Length;
                 string pass = inputString.Substring(start, last - start);
-                strOut = inputString.Replace("Password=" + pass + ";", "Password=" + EncryptionHelper.Encrypt(pass) + ";");
+                strOut = inputString.Substring(0, start) + EncryptionHelper.Encrypt(pass) + inputString.Substring(last);
             }
             return strOut;
         }
@@ -104,6 +106,7 @@ namespace Fenrarel
             {
                 int start = inputString.IndexOf("=", a) + 1;
                 int last = inputString.IndexOf(";", a);
+                if (last == -1) last = inputString.Length;
                 string pass = inputString.Substring(start, last - start);
                 int t = inputString.IndexOf("="+ pass);
                     strOut = inputString.Replace("=" + pass , "=" + EncryptionHelper.Decrypt(pass));

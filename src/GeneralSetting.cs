@@ -465,9 +465,9 @@ namespace Fenrarel
                                     for(i1=0;i1<table.Rows.Count;i1++)
                                     {
                                         // Detail columns are created as "CO" + TableName, so the
-                                        // first two characters are removed before comparing. For
-                                        // example, "COStatus" matches "Status".
-                                        if (obj.TableName.ToLower()==table.Rows[i1]["COLUMN_NAME"].ToString().ToLower().Remove(0,2))
+                                        // prefix is added before comparing. For example,
+                                        // "COStatus" matches "Status".
+                                        if (("CO" + obj.TableName).ToLower()==table.Rows[i1]["COLUMN_NAME"].ToString().ToLower())
                                         {
                                             obj.show = true;
                                         }
@@ -536,12 +536,12 @@ namespace Fenrarel
                         if (TableType == 1 && TypeToDbType(Type.GetType(prii.Type), TableType) == "nvarchar")
                         {
                             if (mych.Name == "Recordfile" && TypeToDbType(Type.GetType(prii.Type), TableType) == "nvarchar")
-                                ComPlus.CommandText = "ALTER TABLE " + cmbTable.Text + " ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType) + "(1000)";
-                            else ComPlus.CommandText = "ALTER TABLE " + cmbTable.Text + " ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType) + "(255)";
+                                ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType) + "(1000)";
+                            else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType) + "(255)";
                         }
-                        else ComPlus.CommandText = "ALTER TABLE " + cmbTable.Text + " ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType);
+                        else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType);
                     }
-                    else ComPlus.CommandText = "ALTER TABLE " + cmbTable.Text + " DROP COLUMN CO" + prii.TableName;
+                    else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] DROP COLUMN CO" + prii.TableName;
                     // The ALTER runs only while the connection is open. Otherwise the checkbox
                     // keeps its new state but nothing is saved.
                     if (OleCon.State == ConnectionState.Open)
@@ -691,8 +691,9 @@ namespace Fenrarel
                                 {
                                     try
                                     {
-                                        OleDbDataReader reader = ComPlus.ExecuteReader();
-                                        if (reader.HasRows) return true;
+                                        using (ComPlus)
+                                        using (OleDbDataReader reader = ComPlus.ExecuteReader())
+                                            if (reader.HasRows) return true;
                                     }
                                     catch (OleDbException x)
                                     {
@@ -763,9 +764,10 @@ namespace Fenrarel
                         {
                             try
                             {
-                                OleDbDataReader reader = ComPlus.ExecuteReader();
-                                if (reader.HasRows)
-                                    return true;
+                                using (ComPlus)
+                                using (OleDbDataReader reader = ComPlus.ExecuteReader())
+                                    if (reader.HasRows)
+                                        return true;
                             }
                             catch (OleDbException x)
                             {
@@ -895,15 +897,15 @@ namespace Fenrarel
                     Rows = 0;
                     // The detail id is not an identity column; it repeats the main table's id, so
                     // at most one detail row exists per call.
-                    ComPlus = new OleDbCommand("SELECT Count(*) FROM " + Settings.Default.SecTable + " Where Id=" + tblmain.id, OleCon);
+                    ComPlus = new OleDbCommand("SELECT Count(*) FROM [" + Settings.Default.SecTable + "] Where Id=" + tblmain.id, OleCon);
                     try { Rows = (int)ComPlus.ExecuteScalar(); }
                     catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
                     ComPlus.Dispose(); ComPlus = null;
                     if (Rows > 0)
                     {
-                        ComPlus = new OleDbCommand("DELETE FROM " + Settings.Default.SecTable + " WHERE [ID]=" + tblmain.id, OleCon);
-                        try { ComPlus.ExecuteScalar();} catch
-                        { }
+                        ComPlus = new OleDbCommand("DELETE FROM [" + Settings.Default.SecTable + "] WHERE [ID]=" + tblmain.id, OleCon);
+                        try { ComPlus.ExecuteScalar();} catch (OleDbException ex)
+                        { MessageBox.Show(ex.Message.ToString(), "Error Message"); return false; }
                         ComPlus.Dispose(); ComPlus = null;
                     }
                     ComPlus = new OleDbCommand();
@@ -947,7 +949,7 @@ namespace Fenrarel
                 if (CheckConnection())
                 {
                     Rows = 0;
-                    ComPlus = new OleDbCommand("SELECT Count(*) FROM " + Settings.Default.SecTable, OleCon);
+                    ComPlus = new OleDbCommand("SELECT Count(*) FROM [" + Settings.Default.SecTable + "]", OleCon);
                     try { Rows = (int)ComPlus.ExecuteScalar(); }
                     catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
                     ComPlus.Dispose(); ComPlus = null;
@@ -960,7 +962,7 @@ namespace Fenrarel
                         { 
                         ComPlus = new OleDbCommand();
                         ComPlus.Connection = OleCon;
-                            ComPlus.CommandText = "UPDATE  " + Settings.Default.SecTable + " SET CO"+ColumName+" = ? WHERE id= (SELECT MAX(id) FROM "+ Settings.Default.SecTable +")";
+                            ComPlus.CommandText = "UPDATE  [" + Settings.Default.SecTable + "] SET CO"+ColumName+" = ? WHERE id= (SELECT MAX(id) FROM ["+ Settings.Default.SecTable +"])";
                             ComPlus.Parameters.Add("@param1", TypeToDbType(ty)).Value = Data;
                         try
                             {ComPlus.ExecuteNonQuery();return true;}
@@ -988,14 +990,19 @@ namespace Fenrarel
                     {
                         ComPlus = new OleDbCommand();
                         ComPlus.Connection = OleCon;
-                        ComPlus.CommandText = "SELECT * FROM " + Settings.Default.SecTable + " WHERE (id=?)";
+                        ComPlus.CommandText = "SELECT * FROM [" + Settings.Default.SecTable + "] WHERE (id=?)";
                         ComPlus.Parameters.Add("@Con", OleDbType.Integer, 2).Value = tableid.id;
-                        try { if (!ComPlus.ExecuteReader().HasRows) InsertSecTable(tableid); }
+                        try
+                        {
+                            bool found;
+                            using (OleDbDataReader reader = ComPlus.ExecuteReader()) found = reader.HasRows;
+                            if (!found) InsertSecTable(tableid);
+                        }
                         catch (OleDbException expl) { ex = expl; MessageBox.Show(ex.Message.ToString(), "Error Message"); }
                         ComPlus.Parameters.Clear();
                         ComPlus = new OleDbCommand();
                         ComPlus.Connection = OleCon;
-                        ComPlus.CommandText = "UPDATE "+Settings.Default.SecTable+" SET CO"+ColumName+ " = ? WHERE id=?";
+                        ComPlus.CommandText = "UPDATE ["+Settings.Default.SecTable+"] SET CO"+ColumName+ " = ? WHERE id=?";
                         ComPlus.Parameters.Add("@paramColum", TypeToDbType(ty)).Value = Data;
                         ComPlus.Parameters.Add("@Con", OleDbType.Integer, 2).Value = tableid.id;
                         try { ComPlus.ExecuteNonQuery();return true; }

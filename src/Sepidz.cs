@@ -145,10 +145,12 @@ namespace Fenrarel
                 {
                     Cmd.ExecuteNonQuery();
                 }
+                else return -1;
             }
             catch (Exception Ex)
             {
                 MessageBox.Show(Ex.Message);
+                return -1;
             }
             return calldetail.IdNumber;
         }
@@ -195,9 +197,9 @@ namespace Fenrarel
                         {
                             try
                             {
-                                OleDbDataReader Dr = Cmd.ExecuteReader();
-                                if (Dr.HasRows)
-                                    return true;
+                                using (OleDbDataReader Dr = Cmd.ExecuteReader())
+                                    if (Dr.HasRows)
+                                        return true;
                             }
                             catch (OleDbException ex)
                             {

@@ -87,7 +87,7 @@ namespace Fenrarel
                 adata = ADate.Split('/');
             else if (ADate.Contains("-"))
                 adata = ADate.Split('-');
-            if (adata.Length > 0)
+            if (adata != null && adata.Length > 2)
             {
                 char padding = '0';
                 if (adata[0].Length == 4)

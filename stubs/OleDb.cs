@@ -170,14 +170,9 @@ namespace System.Data.OleDb
             return number >= int.MinValue && number <= int.MaxValue ? (object)(int)number : value;
         }
 
-        // The rows are read out here, so that the next command can run on the same connection.
         public OleDbDataReader ExecuteReader()
         {
-            return Run(cmd =>
-            {
-                using (MySqlDataReader reader = cmd.ExecuteReader())
-                    return new OleDbDataReader(reader.HasRows);
-            });
+            return Run(cmd => new OleDbDataReader(cmd.ExecuteReader()));
         }
 
         public void Dispose() { }
@@ -276,15 +271,22 @@ namespace System.Data.OleDb
         }
     }
 
-    internal class OleDbDataReader
+    // Holds its connection until it is disposed: MariaDB runs one result set at a time on a
+    // connection, and another command meanwhile is refused.
+    internal class OleDbDataReader : IDisposable
     {
-        private readonly bool _hasRows;
+        private readonly MySqlDataReader _reader;
 
-        internal OleDbDataReader(bool hasRows)
+        internal OleDbDataReader(MySqlDataReader reader)
         {
-            _hasRows = hasRows;
+            _reader = reader;
         }
 
-        public bool HasRows { get { return _hasRows; } }
+        public bool HasRows { get { return _reader.HasRows; } }
+
+        public void Dispose()
+        {
+            _reader.Dispose();
+        }
     }
 }

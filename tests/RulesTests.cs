@@ -43,6 +43,11 @@ namespace Fenrarel.Tests
             Assert.StartsWith("Provider=SQLOLEDB.1;Password=", stored);
             Assert.Equal(plain, ConnectionInfo.databackpassword(stored));
             Assert.Equal("Provider=SQLOLEDB.1;Integrated Security=SSPI", ConnectionInfo.datapassword("Provider=SQLOLEDB.1;Integrated Security=SSPI"));
+
+            string last = "Provider=SQLOLEDB.1;User ID=sa;Password=s3cret";
+            stored = ConnectionInfo.datapassword(last);
+            Assert.DoesNotContain("s3cret", stored);
+            Assert.Equal(last, ConnectionInfo.databackpassword(stored));
         }
 
         [Fact]
@@ -66,6 +71,7 @@ namespace Fenrarel.Tests
             var call = new callsepidz();
             Assert.Equal(new[,] { { "Y", "03" }, { "M", "05" }, { "D", "07" } }, call.splitdate("1403/5/7"));
             Assert.Equal(new[,] { { "Y", "24" }, { "M", "12" }, { "D", "01" } }, call.splitdate("2024-12-01"));
+            Assert.Equal(new[,] { { "Y", "00" }, { "M", "00" }, { "D", "00" } }, call.splitdate("14030507"));
         }
 
         [Fact]
