@@ -108,7 +108,6 @@ namespace Fenrarel
                 int last = inputString.IndexOf(";", a);
                 if (last == -1) last = inputString.Length;
                 string pass = inputString.Substring(start, last - start);
-                int t = inputString.IndexOf("="+ pass);
                     strOut = inputString.Replace("=" + pass , "=" + EncryptionHelper.Decrypt(pass));
             }
             return strOut;

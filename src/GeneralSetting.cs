@@ -43,7 +43,6 @@ namespace Fenrarel
             tbl.Type = type;
             tbl.show = ch;
             tbl.table = tb;
-            string rr = tbl.ToString();
             Settings.Default.ItemTable += convertTableitemtoString(tbl);
             return tbl;
         }
@@ -55,11 +54,10 @@ namespace Fenrarel
         internal List<tableItem> convertStringtoTableitem(string item)
         {
             List<tableItem> list = new List<tableItem>();
-            tableItem obj=new tableItem();
             string[] rows = getrows(item);
             foreach (string row in rows)
             {
-                obj = Fillitems(row);
+                tableItem obj = Fillitems(row);
                 if (obj != null) list.Add(obj);
             }
             return list;
@@ -103,17 +101,14 @@ namespace Fenrarel
             string result = "";
             foreach(tableItem obj in item)
             {
-                string str = obj.Name + '-' + obj.TableName + '-' + obj.Type + '-' + obj.show.ToString() + '-' + obj.table.ToString()+'#';
-                result += str;
+                result += obj.Name + '-' + obj.TableName + '-' + obj.Type + '-' + obj.show.ToString() + '-' + obj.table.ToString()+'#';
             }
             return result;
         }
 
         internal string convertTableitemtoString(tableItem item)
         {
-            string result = "";
-            result=item.Name + '-' + item.TableName + '-' + item.Type +'-'+ item.show.ToString()+'-'+item.table.ToString()+'#';
-            return result;
+            return item.Name + '-' + item.TableName + '-' + item.Type +'-'+ item.show.ToString()+'-'+item.table.ToString()+'#';
         }
 
         /// <summary>
@@ -177,10 +172,8 @@ namespace Fenrarel
         {
             try
             {
-                string ConnectionString = string.Empty;
                 if (!String.IsNullOrEmpty(Settings.Default.Connection))
                 {
-                    ConnectionString = Settings.Default.Connection;
                     txtconnstring.Text = Settings.Default.Connection;
                     return OpenConnection();
                 }
@@ -374,10 +367,9 @@ namespace Fenrarel
                 if (obj.table == 1)
                 {
                     
-                    string Name = obj.Name;
                     Label label = new Label();
                     label.Tag = Number.ToString();
-                    label.Text = Name;
+                    label.Text = obj.Name;
                     label.AutoSize = true;
                     label.RightToLeft = RightToLeft.Yes;
                     // Only the first two main-table fields get a position. A third label would
@@ -390,10 +382,9 @@ namespace Fenrarel
                 if (obj.table == 2)
                 {
                    
-                    string Name = obj.Name;
                     CheckBox checkBox1 = new CheckBox();
                     checkBox1.Tag = i.ToString();
-                    checkBox1.Text = Name;
+                    checkBox1.Text = obj.Name;
                     // The checkbox Name holds the column key (TableName). CheckedChanged and
                     // Loadtable find the field through this name.
                     checkBox1.Name = obj.TableName;
@@ -429,9 +420,7 @@ namespace Fenrarel
                    tableSource= convertStringtoTableitem( Settings.Default.ItemTable);
                 }
 
-                List<tableItem> proInfo=tableSource;
-                int i = tableSource.Count;
-            createcheckbox(i, proInfo);
+            createcheckbox(tableSource.Count, tableSource);
             if (cmbTable.SelectedIndex > 0)
                 {
 
@@ -549,7 +538,6 @@ namespace Fenrarel
                         try
                         {
                             ComPlus.ExecuteNonQuery();
-                            string s=convertTableitemtoString(prii);
                             prii.show = mych.Checked;
                             Settings.Default.ItemTable = convertListtabletoString(obj);
                             Settings.Default.Save();
@@ -739,7 +727,7 @@ namespace Fenrarel
                     }
                 }
             }
-            catch (Exception ex) { } 
+            catch (Exception) { } 
             return false;
         }
         /// <summary>
@@ -818,7 +806,6 @@ namespace Fenrarel
         internal int InsertMainTable(int Ln, string Num)
         {
             OleDbCommand ComPlus;
-            Int32 Current;
          
             try
             {
@@ -834,8 +821,7 @@ namespace Fenrarel
                             ComPlus.Parameters.Add("@paramNumber", OleDbType.VarChar, 255).Value = Num;
                             try
                             {
-                                Current = Convert.ToInt32(ComPlus.ExecuteScalar().ToString());
-                                return Current;
+                                return Convert.ToInt32(ComPlus.ExecuteScalar().ToString());
                             }
                             catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
 
@@ -852,8 +838,7 @@ namespace Fenrarel
                                 // a second call on the same open connection. It would not be
                                 // visible from another connection.
                                 ComPlus.CommandText = "Select @@Identity";
-                                Current = (int)ComPlus.ExecuteScalar();
-                                return Current;
+                                return (int)ComPlus.ExecuteScalar();
                             }
                             catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
                         }
@@ -981,7 +966,6 @@ namespace Fenrarel
         internal Boolean UpdateSecTable(tableInsert tableid,string ColumName, string Data, Type ty)
         {
             OleDbCommand ComPlus;
-            OleDbException ex;
             try
             {
                 if (tableid.id != 0)
@@ -998,7 +982,7 @@ namespace Fenrarel
                             using (OleDbDataReader reader = ComPlus.ExecuteReader()) found = reader.HasRows;
                             if (!found) InsertSecTable(tableid);
                         }
-                        catch (OleDbException expl) { ex = expl; MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                        catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
                         ComPlus.Parameters.Clear();
                         ComPlus = new OleDbCommand();
                         ComPlus.Connection = OleCon;
@@ -1006,12 +990,12 @@ namespace Fenrarel
                         ComPlus.Parameters.Add("@paramColum", TypeToDbType(ty)).Value = Data;
                         ComPlus.Parameters.Add("@Con", OleDbType.Integer, 2).Value = tableid.id;
                         try { ComPlus.ExecuteNonQuery();return true; }
-                        catch (OleDbException expl) { ex = expl; MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                        catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
 
                     }
                 }
             }
-            catch (OleDbException expl) { MessageBox.Show(expl.Message.ToString(), "UpdateSecTable"); }
+            catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "UpdateSecTable"); }
             return false;
         }
 
