@@ -101,7 +101,7 @@ namespace Fenrarel
         internal static string databackpassword(string inputString)
         {
             string strOut = inputString;
-            int a = inputString.ToLower().IndexOf("Password".ToLower());
+            int a = inputString.ToLower().IndexOf("password");
             if (a != -1)
             {
                 int start = inputString.IndexOf("=", a) + 1;

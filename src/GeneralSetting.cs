@@ -440,9 +440,9 @@ namespace Fenrarel
                                 int i1;
                                 for (i1 = 0; i1 <= table.Rows.Count - 1; i1++)
                                 {
-                                    if (table.Rows[i1]["COLUMN_NAME"].ToString().ToLower() == ("line")) flcol1 = true;
-                                    if (table.Rows[i1]["COLUMN_NAME"].ToString().ToLower() == ("number")) flcol = true;
-                                    if (flcol && flcol1 != false && !this.tablefirst)
+                                    if (table.Rows[i1]["COLUMN_NAME"].ToString().ToLower() == "line") flcol1 = true;
+                                    if (table.Rows[i1]["COLUMN_NAME"].ToString().ToLower() == "number") flcol = true;
+                                    if (flcol && flcol1 && !this.tablefirst)
                                     {
                                         tablefirst = true;
                                         break;
@@ -544,10 +544,10 @@ namespace Fenrarel
                         }
                         catch (OleDbException x)
                         {
-                            (sender as CheckBox).CheckedChanged -= new EventHandler(CheckedChanged);
-                            (sender as CheckBox).Checked = !mych.Checked;
+                            mych.CheckedChanged -= new EventHandler(CheckedChanged);
+                            mych.Checked = !mych.Checked;
                             prii.show = mych.Checked;
-                            (sender as CheckBox).CheckedChanged += new EventHandler(CheckedChanged);
+                            mych.CheckedChanged += new EventHandler(CheckedChanged);
                             MessageBox.Show(x.Message);
                         }
                     }
@@ -823,7 +823,7 @@ namespace Fenrarel
                             {
                                 return Convert.ToInt32(ComPlus.ExecuteScalar().ToString());
                             }
-                            catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                            catch (OleDbException ex) { MessageBox.Show(ex.Message, "Error Message"); }
 
                         }
                         else if (Provider.Contains("Microsoft"))
@@ -840,11 +840,11 @@ namespace Fenrarel
                                 ComPlus.CommandText = "Select @@Identity";
                                 return (int)ComPlus.ExecuteScalar();
                             }
-                            catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                            catch (OleDbException ex) { MessageBox.Show(ex.Message, "Error Message"); }
                         }
                         }
             }
-            catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "InsertMainTable"); }
+            catch (OleDbException ex) { MessageBox.Show(ex.Message, "InsertMainTable"); }
             return 0;
         }
        
@@ -860,8 +860,8 @@ namespace Fenrarel
             bool f2 = false;
             for (int i = 0; i <= table.Rows.Count - 1; i++)
             {
-                if (table.Rows[i]["COLUMN_NAME"].ToString().ToLower() == "line".ToLower()) f1 = true;
-                if (table.Rows[i]["COLUMN_NAME"].ToString().ToLower() == "Number".ToLower()) f2 = true;
+                if (table.Rows[i]["COLUMN_NAME"].ToString().ToLower() == "line") f1 = true;
+                if (table.Rows[i]["COLUMN_NAME"].ToString().ToLower() == "number") f2 = true;
                 if (f2 && f1) return true;
                 
             }
@@ -884,13 +884,13 @@ namespace Fenrarel
                     // at most one detail row exists per call.
                     ComPlus = new OleDbCommand("SELECT Count(*) FROM [" + Settings.Default.SecTable + "] Where Id=" + tblmain.id, OleCon);
                     try { Rows = (int)ComPlus.ExecuteScalar(); }
-                    catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                    catch (OleDbException ex) { MessageBox.Show(ex.Message, "Error Message"); }
                     ComPlus.Dispose(); ComPlus = null;
                     if (Rows > 0)
                     {
                         ComPlus = new OleDbCommand("DELETE FROM [" + Settings.Default.SecTable + "] WHERE [ID]=" + tblmain.id, OleCon);
                         try { ComPlus.ExecuteScalar();} catch (OleDbException ex)
-                        { MessageBox.Show(ex.Message.ToString(), "Error Message"); return false; }
+                        { MessageBox.Show(ex.Message, "Error Message"); return false; }
                         ComPlus.Dispose(); ComPlus = null;
                     }
                     ComPlus = new OleDbCommand();
@@ -913,10 +913,10 @@ namespace Fenrarel
                         ComPlus.ExecuteNonQuery();
                         return true;
                     }
-                    catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                    catch (OleDbException ex) { MessageBox.Show(ex.Message, "Error Message"); }
                 }
                 }
-            catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "InsertSecTable"); }
+            catch (OleDbException ex) { MessageBox.Show(ex.Message, "InsertSecTable"); }
             return false;
         }
 
@@ -936,7 +936,7 @@ namespace Fenrarel
                     Rows = 0;
                     ComPlus = new OleDbCommand("SELECT Count(*) FROM [" + Settings.Default.SecTable + "]", OleCon);
                     try { Rows = (int)ComPlus.ExecuteScalar(); }
-                    catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                    catch (OleDbException ex) { MessageBox.Show(ex.Message, "Error Message"); }
                     ComPlus.Dispose(); ComPlus = null;
                     if (Rows > 0)
                     {
@@ -951,12 +951,12 @@ namespace Fenrarel
                             ComPlus.Parameters.Add("@param1", TypeToDbType(ty)).Value = Data;
                         try
                             {ComPlus.ExecuteNonQuery();return true;}
-                            catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                            catch (OleDbException ex) { MessageBox.Show(ex.Message, "Error Message"); }
                         }
                     }
                 }
             }
-                catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "UpdateSecTable"); }
+                catch (OleDbException ex) { MessageBox.Show(ex.Message, "UpdateSecTable"); }
             return false;
         }
         /// <summary>
@@ -982,7 +982,7 @@ namespace Fenrarel
                             using (OleDbDataReader reader = ComPlus.ExecuteReader()) found = reader.HasRows;
                             if (!found) InsertSecTable(tableid);
                         }
-                        catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                        catch (OleDbException ex) { MessageBox.Show(ex.Message, "Error Message"); }
                         ComPlus.Parameters.Clear();
                         ComPlus = new OleDbCommand();
                         ComPlus.Connection = OleCon;
@@ -990,12 +990,12 @@ namespace Fenrarel
                         ComPlus.Parameters.Add("@paramColum", TypeToDbType(ty)).Value = Data;
                         ComPlus.Parameters.Add("@Con", OleDbType.Integer, 2).Value = tableid.id;
                         try { ComPlus.ExecuteNonQuery();return true; }
-                        catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "Error Message"); }
+                        catch (OleDbException ex) { MessageBox.Show(ex.Message, "Error Message"); }
 
                     }
                 }
             }
-            catch (OleDbException ex) { MessageBox.Show(ex.Message.ToString(), "UpdateSecTable"); }
+            catch (OleDbException ex) { MessageBox.Show(ex.Message, "UpdateSecTable"); }
             return false;
         }
 
