@@ -77,16 +77,16 @@ namespace Fenrarel
         internal tableItem Fillitems(string item)
         {
             tableItem obj = new tableItem();
-            string[] fils = item.Split('-');
-            if (fils.Length >4)
+            string[] fields = item.Split('-');
+            if (fields.Length >4)
             {
-                obj.Name = fils[0];
-                obj.TableName = fils[1];
-                obj.Type = fils[2];
-                obj.show = bool.Parse(fils[3]);
+                obj.Name = fields[0];
+                obj.TableName = fields[1];
+                obj.Type = fields[2];
+                obj.show = bool.Parse(fields[3]);
                 // The table byte is 1 for main-table fields, shown as fixed labels, and 2 for
                 // optional detail-table columns, shown as checkboxes.
-                obj.table = byte.Parse(fils[4]);
+                obj.table = byte.Parse(fields[4]);
             }
             else obj = null;
             return obj;
@@ -428,8 +428,8 @@ namespace Fenrarel
                         {
                             if (cmbTable.SelectedIndex != -1)
                             {
-                                Boolean flcol = false;
-                                Boolean flcol1 = false;
+                                Boolean hasNumber = false;
+                                Boolean hasLine = false;
                                 // tablefirst becomes true only when the selected table has both a
                                 // "line" column and a "number" column, compared
                                 // case-insensitively.
@@ -440,9 +440,9 @@ namespace Fenrarel
                                 int i1;
                                 for (i1 = 0; i1 <= table.Rows.Count - 1; i1++)
                                 {
-                                    if (table.Rows[i1]["COLUMN_NAME"].ToString().ToLower() == "line") flcol1 = true;
-                                    if (table.Rows[i1]["COLUMN_NAME"].ToString().ToLower() == "number") flcol = true;
-                                    if (flcol && flcol1 && !this.tablefirst)
+                                    if (table.Rows[i1]["COLUMN_NAME"].ToString().ToLower() == "line") hasLine = true;
+                                    if (table.Rows[i1]["COLUMN_NAME"].ToString().ToLower() == "number") hasNumber = true;
+                                    if (hasNumber && hasLine && !this.tablefirst)
                                     {
                                         tablefirst = true;
                                         break;
@@ -505,32 +505,32 @@ namespace Fenrarel
         {
             byte TableType = 0;
             OleDbCommand ComPlus = new OleDbCommand("", OleCon);
-            CheckBox mych = sender as CheckBox;
+            CheckBox checkBox = sender as CheckBox;
             if (CheckConnection())
             {
-                List<tableItem> obj = convertStringtoTableitem(Settings.Default.ItemTable);
+                List<tableItem> items = convertStringtoTableitem(Settings.Default.ItemTable);
                
-                tableItem prii=obj.Find(x => x.TableName == mych.Name);
+                tableItem item=items.Find(x => x.TableName == checkBox.Name);
                 // SQL is checked before Microsoft. TableType 1 selects SQL Server type names and 2
                 // selects Access type names in TypeToDbType.
                 if (Provider.Contains("SQL")) TableType = 1;
                 else if (Provider.Contains("Microsoft")) TableType = 2;
-                if (prii != null)
+                if (item != null)
                 {
-                    if (mych.Checked)
+                    if (checkBox.Checked)
                     {
                         // On SQL Server, nvarchar needs an explicit length: 1000 for Recordfile,
                         // which holds a path and file name, and 255 for other text columns. The
                         // Access type text(255) already carries its length.
-                        if (TableType == 1 && TypeToDbType(Type.GetType(prii.Type), TableType) == "nvarchar")
+                        if (TableType == 1 && TypeToDbType(Type.GetType(item.Type), TableType) == "nvarchar")
                         {
-                            if (mych.Name == "Recordfile" && TypeToDbType(Type.GetType(prii.Type), TableType) == "nvarchar")
-                                ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType) + "(1000)";
-                            else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType) + "(255)";
+                            if (checkBox.Name == "Recordfile" && TypeToDbType(Type.GetType(item.Type), TableType) == "nvarchar")
+                                ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + item.TableName + " " + TypeToDbType(Type.GetType(item.Type), TableType) + "(1000)";
+                            else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + item.TableName + " " + TypeToDbType(Type.GetType(item.Type), TableType) + "(255)";
                         }
-                        else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + prii.TableName + " " + TypeToDbType(Type.GetType(prii.Type), TableType);
+                        else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] ADD CO" + item.TableName + " " + TypeToDbType(Type.GetType(item.Type), TableType);
                     }
-                    else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] DROP COLUMN CO" + prii.TableName;
+                    else ComPlus.CommandText = "ALTER TABLE [" + cmbTable.Text + "] DROP COLUMN CO" + item.TableName;
                     // The ALTER runs only while the connection is open. Otherwise the checkbox
                     // keeps its new state but nothing is saved.
                     if (OleCon.State == ConnectionState.Open)
@@ -538,16 +538,16 @@ namespace Fenrarel
                         try
                         {
                             ComPlus.ExecuteNonQuery();
-                            prii.show = mych.Checked;
-                            Settings.Default.ItemTable = convertListtabletoString(obj);
+                            item.show = checkBox.Checked;
+                            Settings.Default.ItemTable = convertListtabletoString(items);
                             Settings.Default.Save();
                         }
                         catch (OleDbException x)
                         {
-                            mych.CheckedChanged -= new EventHandler(CheckedChanged);
-                            mych.Checked = !mych.Checked;
-                            prii.show = mych.Checked;
-                            mych.CheckedChanged += new EventHandler(CheckedChanged);
+                            checkBox.CheckedChanged -= new EventHandler(CheckedChanged);
+                            checkBox.Checked = !checkBox.Checked;
+                            item.show = checkBox.Checked;
+                            checkBox.CheckedChanged += new EventHandler(CheckedChanged);
                             MessageBox.Show(x.Message);
                         }
                     }
@@ -856,13 +856,13 @@ namespace Fenrarel
         {
             DataTable table = OleCon.GetOleDbSchemaTable(OleDbSchemaGuid.Columns,
          new object[] { null, null, Settings.Default.SecTable, null });
-            bool f1 = false;
-            bool f2 = false;
+            bool hasLine = false;
+            bool hasNumber = false;
             for (int i = 0; i <= table.Rows.Count - 1; i++)
             {
-                if (table.Rows[i]["COLUMN_NAME"].ToString().ToLower() == "line") f1 = true;
-                if (table.Rows[i]["COLUMN_NAME"].ToString().ToLower() == "number") f2 = true;
-                if (f2 && f1) return true;
+                if (table.Rows[i]["COLUMN_NAME"].ToString().ToLower() == "line") hasLine = true;
+                if (table.Rows[i]["COLUMN_NAME"].ToString().ToLower() == "number") hasNumber = true;
+                if (hasNumber && hasLine) return true;
                 
             }
             return false;
@@ -1213,14 +1213,14 @@ namespace Fenrarel
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            MSDASC.DataLinks dll = new MSDASC.DataLinks();
+            MSDASC.DataLinks dataLinks = new MSDASC.DataLinks();
             ADODB._Connection cn;
 
             if (txtconnstring.Text == string.Empty)
             {
                 try
                 {
-                    cn = (ADODB._Connection)dll.PromptNew();
+                    cn = (ADODB._Connection)dataLinks.PromptNew();
                     txtconnstring.Text = cn.ConnectionString.ToString();
                 }
                 catch
@@ -1236,7 +1236,7 @@ namespace Fenrarel
                 object o = cn;
                 try
                 {
-                    if (dll.PromptEdit(ref o))
+                    if (dataLinks.PromptEdit(ref o))
                     {
                         txtconnstring.Text = cn.ConnectionString;
 
