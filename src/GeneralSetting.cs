@@ -340,7 +340,7 @@ namespace Fenrarel
         /// repeated loads do not stack them. The Cast to a list is needed because controls cannot
         /// be removed from the collection while enumerating it.
         /// </summary>
-        internal void createcheckbox(int NumberOfRecords, List<tableItem> PropertyInfos)
+        internal void createcheckbox(int NumberOfRecords, List<tableItem> tableItems)
         {
             foreach(Control cont in grbmain.Controls.Cast<Control>().ToList())
             {
@@ -362,7 +362,7 @@ namespace Fenrarel
             // Row height excludes the combo panel and a 50-pixel margin. With the designer sizes:
             // (360 - 37 - 50) / (7 + 1) = 34 pixels.
             int tableheight =(groupBox1.Height-pnltable.Height-50)/ (rows + 1);
-            foreach (tableItem obj in PropertyInfos)
+            foreach (tableItem obj in tableItems)
             {
                 if (obj.table == 1)
                 {
@@ -628,10 +628,10 @@ namespace Fenrarel
             int tableheight = (groupBox1.Height - 50) / (rows + 1);
             foreach(PropertyInfo inf in prop)
             {
-                string Name = inf.Name;
+                string propertyName = inf.Name;
                 checkBox1 = new CheckBox();
                 checkBox1.Tag = Number.ToString();
-                checkBox1.Text = Name;
+                checkBox1.Text = propertyName;
                 checkBox1.CheckedChanged += new EventHandler(CheckedChanged);
                 checkBox1.AutoSize = true;
                 checkBox1.RightToLeft = RightToLeft.Yes;
@@ -641,9 +641,9 @@ namespace Fenrarel
                 groupBox1.Controls.Add(checkBox1);
                 // One user setting is added per CalllogDetail property, and the settings are saved
                 // each time.
-                if (Settings.Default.SettingsKey != Name)
+                if (Settings.Default.SettingsKey != propertyName)
                 {
-                    SettingsProperty settingsProperty = new SettingsProperty(Name);
+                    SettingsProperty settingsProperty = new SettingsProperty(propertyName);
                     settingsProperty.PropertyType = System.Type.GetType(inf.PropertyType.FullName);
                     Settings.Default.Properties.Add(settingsProperty);
                     Settings.Default.Save();
